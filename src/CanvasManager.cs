@@ -2931,6 +2931,7 @@ public class CanvasManager : MonoBehaviorHelper{
                     GRCredits = PlayerPrefs.GetInt("GRCredits");
                     CreditsEarnedText.text = string.Empty + ShareCreditsEarned;
                     GRCredits = GRCredits + ShareCreditsEarned;
+                    PlayerPrefs.SetInt("GRCredits", GRCredits);
                     PopupObject.gameObject.SetActive(true);
                     // From here on, shares in this run give no further reward until Restart or
                     // Home set FBShare back to 0.
@@ -2949,6 +2950,7 @@ public class CanvasManager : MonoBehaviorHelper{
                 GRCredits = PlayerPrefs.GetInt("GRCredits");
                 CreditsEarnedText.text = string.Empty + ShareCreditsEarned;
                 GRCredits = GRCredits + ShareCreditsEarned;
+                PlayerPrefs.SetInt("GRCredits", GRCredits);
                 PopupObject.gameObject.SetActive(true);
                 PlayerPrefs.SetInt("FBShare", 1);
                 FBShareEarnedText.gameObject.SetActive(false);
@@ -2992,6 +2994,7 @@ public class CanvasManager : MonoBehaviorHelper{
             GRCredits = PlayerPrefs.GetInt("GRCredits");
             CreditsEarnedText.text = string.Empty + 10;
             GRCredits = GRCredits + 10;
+            PlayerPrefs.SetInt("GRCredits", GRCredits);
             StartCoroutine(OpenPopup());
             PlayerPrefs.SetInt("TwitterEarned", 1);
         }
@@ -3035,6 +3038,7 @@ public class CanvasManager : MonoBehaviorHelper{
             GRCredits = PlayerPrefs.GetInt("GRCredits");
             CreditsEarnedText.text = string.Empty + 10;
             GRCredits = GRCredits + 10;
+            PlayerPrefs.SetInt("GRCredits", GRCredits);
             StartCoroutine(OpenPopup());
             PlayerPrefs.SetInt("RateUsEarned", 1);
         }

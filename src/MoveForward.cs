@@ -6,6 +6,8 @@ public class MoveForward : MonoBehaviorHelper {
     void Start()
     {
         sensitivity = 4f;
+        // The base speed that SpeedReset restores after a slow or fast tile.
+        PlayerPrefs.SetFloat("Speed", sensitivity);
     }
 
 

@@ -98,6 +98,10 @@ public class SettingsMenuHandler : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
+		// This replaces the inspector reference with the scene object "MusicOnBG", so MusicOn and
+		// MusicOff toggle that object from here on. It is found before the stored "Music" value can
+		// hide it, since Find sees only active objects.
+		MusicOnButton = GameObject.Find("MusicOnBG");
 		// With no stored "Sfx" or "Music" key, both buttons keep their scene state. Only the exact
 		// values 0 and 1 change them.
 		if (PlayerPrefs.HasKey ("Sfx")) {
@@ -143,9 +147,6 @@ public class SettingsMenuHandler : MonoBehaviour {
 			FB.Init(StartInitCallback,onHideUnity);
 		}
 		SettingsMenu = this.gameObject;
-		// This replaces the inspector reference with the scene object "MusicOnBG", so MusicOn and
-		// MusicOff toggle that object from here on.
-		MusicOnButton = GameObject.Find("MusicOnBG");
 		if (PlayerPrefs.HasKey ("FBOnce")) {
 			EarnCreditsText.gameObject.SetActive (false);
 		} else {

@@ -19,7 +19,7 @@ public class SpeedReset : MonoBehaviour {
 			// sensitivity unchanged, but it still gets reset to 0.
 			if (moveForward.speedCheck==-1)
 			{
-				// A missing "Speed" key reads as 0.
+				// MoveForward.Start stores the base speed under "Speed".
 				moveForward.sensitivity = PlayerPrefs.GetFloat("Speed");
 
 			}

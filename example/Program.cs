@@ -1,0 +1,132 @@
+// The start: plays the part of Unity's player. It registers the scene as the level, loads it, and turns a person's
+// typed commands (one a line on standard input) into frames and taps.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public const string Usage = "commands: frames N | click NAME | axis NAME VALUE | focus | send NAME METHOD | show | quit";
+
+    public static void Main()
+    {
+        Launch();
+        Console.WriteLine("The game is running. " + Usage);
+        string line;
+        while ((line = Console.ReadLine()) != null && Run(line, Console.Out))
+        {
+        }
+        PlayerPrefs.Save();
+    }
+
+    // Loads the scene and runs its first frame, as Unity does when the app opens.
+    public static void Launch()
+    {
+        Engine.SetLevel(Scene.Build);
+        Engine.LoadLevel();
+        Engine.Frame();
+    }
+
+    // Carries out one command; false for quit.
+    public static bool Run(string line, TextWriter output)
+    {
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string command = words.Length > 0 ? words[0] : "";
+        string rest = words.Length > 1 ? line.Trim().Substring(command.Length).Trim() : "";
+        switch (command)
+        {
+            case "frames":
+                Engine.Frames(int.Parse(rest));
+                break;
+            case "click":
+                Click(rest, output);
+                break;
+            case "axis":
+                Engine.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture));
+                break;
+            case "focus":
+                Engine.Focus(true);
+                Engine.Frame();
+                break;
+            case "send":
+                var target = GameObject.Find(words[1]);
+                if (target == null)
+                    output.WriteLine("no active object named " + words[1]);
+                else
+                    target.SendMessage(words[2]);
+                break;
+            case "show":
+                Show(output);
+                break;
+            case "quit":
+                return false;
+            case "":
+                break;
+            default:
+                output.WriteLine(Usage);
+                break;
+        }
+        return true;
+    }
+
+    static void Click(string name, TextWriter output)
+    {
+        var target = Engine.Objects.FirstOrDefault(o => o.name == name && o.GetComponent<Button>() != null && OnScreen(o));
+        if (target == null)
+        {
+            output.WriteLine("no button " + name + " on screen");
+            return;
+        }
+        var button = target.GetComponent<Button>();
+        if (!button.enabled)
+        {
+            output.WriteLine("button " + name + " is not enabled");
+            return;
+        }
+        button.onClick.Invoke();
+        Engine.Frame();
+    }
+
+    // Active, and not on a side panel that the menu's animator has slid away.
+    public static bool OnScreen(GameObject o)
+    {
+        if (!o.activeInHierarchy)
+            return false;
+        var menu = GameObject.Find("Menu")?.GetComponent<Animator>();
+        bool left = menu != null && menu.GetBool("left"), right = menu != null && menu.GetBool("right");
+        for (var t = o.transform; t != null; t = t.parent)
+        {
+            if ((t.name == Scene.LeftPanel && !left) || (t.name == Scene.RightPanel && !right) || (t.name == Scene.CenterPanel && (left || right)))
+                return false;
+        }
+        return true;
+    }
+
+    public static void Show(TextWriter output)
+    {
+        var screen = Engine.Objects.Where(OnScreen).ToList();
+        foreach (var o in screen)
+        {
+            var text = o.GetComponent<Text>();
+            if (text != null && text.enabled && text.text.Length > 0)
+                output.WriteLine("text " + o.name + ": " + text.text.Replace("\n", " / "));
+        }
+        output.WriteLine("buttons: " + string.Join(", ", screen.Where(o => o.GetComponent<Button>() != null)
+            .Select(o => o.name + (o.GetComponent<Button>().enabled ? "" : " (not enabled)"))));
+        output.WriteLine("icons: " + string.Join(", ", screen.Where(o => o.GetComponent<Image>() != null && o.GetComponent<Image>().enabled).Select(o => o.name)));
+        var canvas = UnityEngine.Object.FindObjectOfType<CanvasManager>();
+        var game = UnityEngine.Object.FindObjectOfType<GameManager>();
+        if (canvas != null && canvas.running && game != null)
+        {
+            var parent = GameObject.Find("PlayerParent").transform;
+            float z = parent.position.z;
+            var next = game.GameCubes.Where(c => c != null && c.transform.position.z > z).Take(5)
+                .Select(c => string.Format(CultureInfo.InvariantCulture, "z {0:F2} angle {1:F0}", c.transform.position.z, c.transform.eulerAngles.z));
+            output.WriteLine(string.Format(CultureInfo.InvariantCulture, "player: z {0:F2} angle {1:F0} speed {2:F0}; next tiles: {3}",
+                z, parent.eulerAngles.z, parent.GetComponent<MoveForward>().sensitivity, string.Join("; ", next)));
+        }
+    }
+}
