@@ -56,14 +56,7 @@ namespace UnityEngine
         {
             frame++;
             var behaviours = Behaviours();
-            foreach (var mb in behaviours)
-            {
-                if (!mb.started && Live(mb))
-                {
-                    mb.started = true;
-                    Call(mb, "Start");
-                }
-            }
+            Starts(behaviours);
             foreach (var mb in behaviours)
                 if (mb.started && Live(mb))
                     Call(mb, "FixedUpdate");
@@ -78,8 +71,24 @@ namespace UnityEngine
                 DestroyNow(o);
             pendingDestroys.Clear();
             Time.now += Time.deltaTime;
+            // The new scene's scripts start at once, so it is whole when the frame ends.
             if (pendingLevel != null)
+            {
                 LoadLevel();
+                Starts(Behaviours());
+            }
+        }
+
+        static void Starts(List<MonoBehaviour> behaviours)
+        {
+            foreach (var mb in behaviours)
+            {
+                if (!mb.started && Live(mb))
+                {
+                    mb.started = true;
+                    Call(mb, "Start");
+                }
+            }
         }
 
         // The app comes back into focus (or loses it): OnApplicationFocus to every running script.
