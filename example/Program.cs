@@ -56,7 +56,10 @@ public static class Program
                 if (target == null)
                     output.WriteLine("no active object named " + words[1]);
                 else
+                {
                     target.SendMessage(words[2]);
+                    Engine.Frame();
+                }
                 break;
             case "show":
                 Show(output);

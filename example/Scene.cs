@@ -134,7 +134,7 @@ public static class Scene
             double a = i * Math.PI / 4;
             Trigger(prizes[i], rad, new Vector3((float)(-2 * Math.Sin(a)), (float)(2 * Math.Cos(a)), 0), new Vector3(0.6f, 0.6f, 0.6f));
         }
-        var arrow = Trigger("Arrow", wheel, new Vector3(0, 2, 0), new Vector3(0.6f, 0.6f, 0.6f));
+        var arrow = Trigger("Arrow", wheel, new Vector3(0, 2, 0), new Vector3(0.76f, 0.76f, 0.76f));
         arrow.AddComponent<WheelPointer>();
         arrow.AddComponent<Rigidbody2D>();
         arrow.AddComponent<ArrowSet>().torue = 10f;
@@ -255,19 +255,19 @@ public static class Scene
         Btn("StoreBackButton", rightPanel, true, canvas.BackFromStore);
         Label("UpgradeTitle", upgradeMenu, "JETPACK AND HEAD START UPGRADES");
         var characters = buyMenu.AddComponent<CharacterMenuButtonToggler>();
-        characters.BuyButton = Btn("BuyCharacterButton", buyMenu, true);
+        characters.BuyButton = Btn("BuyCharacterButton", buyMenu, false);
         characters.UseButton = Btn("UseCharacterButton", buyMenu, true);
-        characters.UseButtonOverlay = Label("CharacterInUseOverlay", buyMenu, "CHARACTER IN USE").gameObject;
-        characters.BuyButtonOverlay = Label("CharacterNoCreditsOverlay", buyMenu, "NOT ENOUGH CREDITS").gameObject;
+        characters.UseButtonOverlay = Label("CharacterInUseOverlay", buyMenu, "CHARACTER IN USE", false).gameObject;
+        characters.BuyButtonOverlay = Label("CharacterNoCreditsOverlay", buyMenu, "NOT ENOUGH CREDITS", false).gameObject;
         characters.CharacterPriceText = Label("CharacterPriceText", buyMenu);
         characters.character2price = 500;
         characters.character3price = 1000;
         characters.character4price = 2000;
         var worlds = buyMenu.AddComponent<BackgroundMenuButtonToggler>();
-        worlds.BuyButton = Btn("BuyWorldButton", buyMenu, true);
+        worlds.BuyButton = Btn("BuyWorldButton", buyMenu, false);
         worlds.UseButton = Btn("UseWorldButton", buyMenu, true);
-        worlds.UseButtonOverlay = Label("WorldInUseOverlay", buyMenu, "WORLD IN USE").gameObject;
-        worlds.BuyButtonOverlay = Label("WorldNoCreditsOverlay", buyMenu, "NOT ENOUGH CREDITS").gameObject;
+        worlds.UseButtonOverlay = Label("WorldInUseOverlay", buyMenu, "WORLD IN USE", false).gameObject;
+        worlds.BuyButtonOverlay = Label("WorldNoCreditsOverlay", buyMenu, "NOT ENOUGH CREDITS", false).gameObject;
         worlds.WorldPriceText = Label("WorldPriceText", buyMenu);
         worlds.world2price = 500;
         worlds.world3price = 1000;

@@ -297,4 +297,300 @@ public class JobTests
             Assert.DoesNotContain("DailyRewardButton", play.Show());
         }
     }
+
+    // Plays runs that fall at once until the game-over screen offers the given reward button.
+    static void GameOverWith(Play play, string button)
+    {
+        if (play.Show().Contains("TapToStartButton"))
+        {
+            play.StartRun();
+            play.Fall();
+        }
+        for (int i = 0; i < 300 && !play.Show().Contains(button); i++)
+        {
+            play.Do("click ButtonRestart");
+            play.Fall();
+        }
+    }
+
+    [Fact]
+    public void Job11_FollowAndRatePayTenCreditsOnceEach()
+    {
+        using (var play = new Play())
+        {
+            GameOverWith(play, "FollowButton");
+            Assert.Contains("text TwitterFollowEarnCredits: +10 CREDITS", play.Show());
+            play.Do("click FollowButton", "frames 30");
+            Assert.Contains("Opening URL: https://twitter.com/examplestudio", play.Printed.ToString());
+            Assert.Equal(10, PlayerPrefs.GetInt("GRCredits"));
+            Assert.Contains("text PopupCreditsEarnedText: 10", play.Show());
+
+            GameOverWith(play, "RateButton");
+            play.Do("click RateButton");
+            Assert.Equal(20, PlayerPrefs.GetInt("GRCredits"));
+
+            GameOverWith(play, "FollowButton");
+            Assert.DoesNotContain("TwitterFollowEarnCredits", play.Show());
+            play.Do("click FollowButton", "frames 30");
+            Assert.Equal(20, PlayerPrefs.GetInt("GRCredits"));
+        }
+    }
+
+    [Fact]
+    public void Job11_FreeLivesFillTheSlotsAndTryStartsANewRun()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("LifeSlots", 3)))
+        {
+            GameOverWith(play, "FreeLivesButton");
+            play.Do("click FreeLivesButton");
+            Assert.Equal(3, PlayerPrefs.GetInt("Lives"));
+            Assert.Contains("text FreeLifeText", play.Show());
+            play.Do("click FreeLifeCloseButton");
+            Assert.DoesNotContain("FreeLifeText", play.Show());
+
+            GameOverWith(play, "TryAlienButton");
+            play.Do("click TryAlienButton");
+            Assert.Equal(2, PlayerPrefs.GetInt("TryCharacter"));
+            Assert.True(Canvas.running);
+            Assert.Contains("TapButton, TapButton1", play.Show());
+        }
+    }
+
+    [Fact]
+    public void Job11_WatchAVideoForCreditsOrSeeThatNoneIsReady()
+    {
+        using (var play = new Play())
+        {
+            GameOverWith(play, "WatchVideoButton");
+            play.Do("click WatchVideoButton");
+            Assert.Equal(15, PlayerPrefs.GetInt("GRCredits"));
+            string screen = play.Show();
+            Assert.Contains("text VideoCreditsEarnedText: 15", screen);
+            Assert.DoesNotContain("WatchVideoButton", screen);
+            play.Do("click VideoPopupCloseButton");
+
+            AdColony.hasFill = false;
+            Advertisement.hasFill = false;
+            GameOverWith(play, "WatchVideoButton");
+            play.Do("click WatchVideoButton");
+            Assert.Contains("text NoAdsText", play.Show());
+            play.Do("click NoAdsCloseButton");
+            Assert.DoesNotContain("WatchVideoButton", play.Show());
+            Assert.Equal(15, PlayerPrefs.GetInt("GRCredits"));
+        }
+    }
+
+    [Fact]
+    public void Job12_PrizeWheelPaysThePrizeUnderThePointer()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("GRCredits", 100)))
+        {
+            play.StartRun();
+            play.Fall();
+            play.Do("click SpinTheWheelButton");
+            Assert.Equal(75, PlayerPrefs.GetInt("GRCredits"));
+            Assert.Contains("text CostText: SPIN FOR 25 CREDITS", play.Show());
+            var arrow = GameObject.Find("Arrow").transform;
+            var rad = GameObject.Find("Rad").transform;
+            for (int spin = 0; spin < 5 && play.Show().Contains("PressButton"); spin++)
+            {
+                int credits = PlayerPrefs.GetInt("GRCredits"), boosts = PlayerPrefs.GetInt("HeadStartCount");
+                play.Do("click PressButton", "frames 310");
+                string prize = PlayerPrefs.GetString("WheelValue");
+                var segment = Engine.Objects.First(o => o.name == prize && o.transform.parent == rad).transform;
+                Vector3 a = arrow.position - rad.position, b = segment.position - rad.position;
+                Assert.True(System.Math.Abs(Mathf.DeltaAngle(Angle(a), Angle(b))) < 23f, prize);
+                int paid = int.TryParse(prize, out int n) ? n : 0;
+                int boosted = prize.StartsWith("Boost x ") ? int.Parse(prize.Substring(8)) : 0;
+                Assert.Equal(credits + paid, PlayerPrefs.GetInt("GRCredits"));
+                Assert.Equal(boosts + boosted, PlayerPrefs.GetInt("HeadStartCount"));
+                Assert.StartsWith(prize, Play.Text("ShowText"));
+            }
+            play.Do("click ExitButton");
+            Assert.Contains("TapToStartButton", play.Show());
+        }
+    }
+
+    static float Angle(Vector3 v) { return (float)(System.Math.Atan2(v.y, v.x) * 180 / System.Math.PI); }
+
+    [Fact]
+    public void Job13_SettingsToggleMusicAndSoundShowCreditsAndLinks()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
+        {
+            play.Do("click SettingsButton");
+            string screen = play.Show();
+            Assert.Contains("MusicOnBG, SfxOnButton, TutorialOffButton, FBLoginButton", screen);
+            Assert.DoesNotContain("TapToStartButton", screen);
+            play.Do("click MusicOnBG", "click SfxOnButton");
+            Assert.Equal(0, PlayerPrefs.GetInt("Music"));
+            Assert.Equal(0, PlayerPrefs.GetInt("Sfx"));
+            Assert.False(GameObject.Find("GameManager").GetComponent<AudioSource>().enabled);
+            Assert.Contains("MusicOffButton, SfxOffButton", play.Show());
+            play.Do("click MusicOffButton", "click SfxOffButton");
+            Assert.Equal(1, PlayerPrefs.GetInt("Music"));
+            Assert.True(GameObject.Find("GameManager").GetComponent<AudioSource>().enabled);
+
+            play.Do("click CreditsButton");
+            Assert.Contains("text CreditsText", play.Show());
+            play.Do("click CreditsBackButton", "click RateUsButton", "click OtherGamesButton");
+            Assert.Contains("Opening URL: https://play.google.com/store/apps/details?id=com.example.runner", play.Printed.ToString());
+            Assert.Contains("Opening URL: https://play.google.com/store/search?q=pub:Example+Studio", play.Printed.ToString());
+            play.Do("click SettingsBackButton");
+            Assert.Contains("TapToStartButton", play.Show());
+        }
+    }
+
+    [Fact]
+    public void Job14_FacebookLoginBonusInviteShareAndFriendsScores()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
+        {
+            play.Do("click FbLoginMainMenu");
+            Assert.Equal(50, PlayerPrefs.GetInt("GRCredits"));
+            Assert.Contains("text PopupCreditsEarnedText: 50", play.Show());
+            play.Do("click PopupCloseButton", "click SettingsButton", "click FBLogoutButton");
+            Assert.False(Facebook.Unity.FB.IsLoggedIn);
+            play.Do("click FBLoginButton");
+            Assert.Equal(50, PlayerPrefs.GetInt("GRCredits"));
+            play.Do("click InviteButton");
+            Assert.Contains("text FriendsList: No friends to invite", play.Show());
+            play.Do("click InviteBackButton", "click SettingsBackButton");
+
+            play.StartRun();
+            play.Steer(2);
+            play.Do("frames 5", "click TapButton", "click TapButton", "frames 20");
+            Assert.Contains("\"score\":2", GraphScores());
+            play.Do("click ButtonShare", "click ButtonShare");
+            Assert.Equal(70, PlayerPrefs.GetInt("GRCredits"));
+            Assert.DoesNotContain("FBShareCreditsEarnedText", play.Show());
+
+            play.Do("click ButtonRestart", "frames 3");
+            Assert.Contains("text FriendScoreText: 2", play.Show());
+            play.Steer(2);
+            Assert.DoesNotContain("FriendScoreText", play.Show());
+        }
+    }
+
+    static string GraphScores()
+    {
+        string raw = null;
+        Facebook.Unity.FB.API("/app/scores", Facebook.Unity.HttpMethod.GET, r => raw = r.RawResult);
+        return raw;
+    }
+
+    [Fact]
+    public void Job15_StoreTabsAndTheCharacterAndWorldButtons()
+    {
+        using (var play = new Play(p => { PlayerPrefs.SetInt("Tutorial", 1); PlayerPrefs.SetInt("CharacterBrowse", 2); PlayerPrefs.SetInt("WorldBrowse", 3); PlayerPrefs.SetInt("World3Bought", 1); PlayerPrefs.SetInt("WorldInUse", 3); }))
+        {
+            play.Do("click StoreButton");
+            string screen = play.Show();
+            Assert.Contains("text UpgradeTitle", screen);
+            Assert.Contains("UpgradeTab, BuyTab, ShopTab, StoreBackButton", screen);
+            play.Do("click BuyTab");
+            screen = play.Show();
+            Assert.DoesNotContain("UpgradeTitle", screen);
+            Assert.Contains("text CharacterNoCreditsOverlay", screen);
+            Assert.Contains("text CharacterPriceText: 500", screen);
+            Assert.Contains("BuyCharacterButton", screen);
+            Assert.Contains("text WorldInUseOverlay", screen);
+            Assert.Contains("UseWorldButton", screen);
+            Assert.DoesNotContain("BuyWorldButton", screen);
+
+            PlayerPrefs.SetInt("Character2Bought", 1);
+            play.Do("frames 1");
+            Assert.Contains("UseCharacterButton", play.Show());
+            play.Do("click StoreBackButton");
+            Assert.Contains("TapToStartButton", play.Show());
+
+            play.Do("click BuyCreditsButton");
+            screen = play.Show();
+            Assert.Contains("BuyPack1", screen);
+            Assert.DoesNotContain("UpgradeTab", screen);
+            Assert.DoesNotContain("LifeBlank1Store", screen);
+            play.Do("click StoreBackButton", "send Menu DisableAnimator", "click StoreButton");
+            screen = play.Show();
+            Assert.DoesNotContain("BuyPack1", screen);
+            Assert.Contains("LifeBlank1Store", screen);
+        }
+    }
+
+    [Fact]
+    public void Job16_CreditPacksAreListedRefusedAndPaidOnlyByATest()
+    {
+        using (var play = new Play())
+        {
+            play.Do("click BuyCreditsButton");
+            string screen = play.Show();
+            Assert.Contains("text ProductName1: GR2000", screen);
+            Assert.Contains("text ProductPrice1: $9.99", screen);
+            Assert.Contains("text ProductName4: GR800", screen);
+            Assert.DoesNotContain("LoadingPanel", screen);
+            play.Do("click BuyPack2");
+            Assert.Contains("declined", play.Printed.ToString());
+            Assert.Equal(0, PlayerPrefs.GetInt("GRCredits"));
+            Assert.False(PlayerPrefs.HasKey("AdsDisable"));
+
+            TestStore.Pay("consumable2");
+            Assert.Equal(100, PlayerPrefs.GetInt("GRCredits"));
+            Assert.Equal(1, PlayerPrefs.GetInt("AdsDisable"));
+        }
+    }
+
+    [Fact]
+    public void Job17_LeaderboardAndOneSignInPerLaunch()
+    {
+        using (var play = new Play())
+        {
+            play.StartRun();
+            play.Fall();
+            play.Do("click ButtonHome", "click PopupGr25CloseButton", "click LeaderboardButton");
+            string printed = play.Printed.ToString();
+            Assert.Single(printed.Split('\n'), l => l.StartsWith("Signed in to Play Games"));
+            Assert.Contains("Leaderboards:", printed);
+            Assert.Contains("YOUR_LEADERBOARD_ID: best 0", printed);
+            play.Relaunch();
+            Assert.Equal(2, play.Printed.ToString().Split('\n').Count(l => l.StartsWith("Signed in to Play Games")));
+        }
+    }
+
+    [Fact]
+    public void Job18_BannerUnlessAdsAreDisabled()
+    {
+        using (var play = new Play())
+        {
+            play.Do("frames 1");
+            Assert.Contains("Banner ad shows", play.Printed.ToString());
+        }
+        using (var play = new Play(p => PlayerPrefs.SetInt("AdsDisable", 1)))
+        {
+            play.Do("frames 5");
+            Assert.DoesNotContain("Banner ad shows", play.Printed.ToString());
+        }
+    }
+
+    [Fact]
+    public void Job19_AnimationEventsResetCountersCreditsAndMenus()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
+        {
+            play.Do("click SettingsButton", "click CreditsButton", "frames 61");
+            Assert.True(Play.Get<Animator>("CreditsBG").enabled);
+            play.Do("send CreditsBG DisableCreditsAnimation");
+            Assert.False(Play.Get<Animator>("CreditsBG").enabled);
+
+            play.Do("click CreditsBackButton", "click SettingsBackButton", "send Menu DisableAnimator");
+            var menu = Play.Get<Animator>("Menu");
+            var camera = Play.Get<Animator>("Main Camera");
+            Assert.True(menu.GetBool("default") && !menu.GetBool("back") && !menu.GetBool("left"));
+            Assert.True(camera.GetBool("default") && !camera.GetBool("reset") && !camera.GetBool("left"));
+
+            var coins = Play.Get<Animator>("CoinAnimation");
+            coins.SetBool("added", true);
+            play.Do("send CoinAnimation DisableCoin", "send HealthAnimation DisableCoin");
+            Assert.True(coins.GetBool("reset") && !coins.GetBool("added"));
+            Assert.True(Play.Get<Animator>("HealthAnimation").GetBool("reset"));
+        }
+    }
 }
