@@ -132,7 +132,7 @@ public static class Scene
         for (int i = 0; i < prizes.Length; i++)
         {
             double a = i * Math.PI / 4;
-            Trigger(prizes[i], rad, new Vector3((float)(-2 * Math.Sin(a)), (float)(2 * Math.Cos(a)), 0), new Vector3(0.6f, 0.6f, 0.6f));
+            Trigger(prizes[i], rad, new Vector3((float)(-2 * Math.Sin(a)), (float)(2 * Math.Cos(a)), 0), new Vector3(0.76f, 0.76f, 0.76f));
         }
         var arrow = Trigger("Arrow", wheel, new Vector3(0, 2, 0), new Vector3(0.76f, 0.76f, 0.76f));
         arrow.AddComponent<WheelPointer>();

@@ -103,7 +103,8 @@ public class JobTests
         using (var play = new Play(p => { PlayerPrefs.SetInt("LifeSlots", 3); }))
         {
             var track = Object.FindObjectOfType<GameManager>();
-            // The next tiles the track spawns carry a coin, a health pack and a jetpack.
+            // No coin of the track's own timer; the next tiles it spawns carry a coin, a health pack and a jetpack.
+            track.coinScoreCheck = -1;
             foreach (var mark in new System.Action[] { () => track.coinInitialize = true, () => track.healthInitialize = true, () => track.jetInitialize = true })
             {
                 int spawned = track.GameCubes.Count;
@@ -127,17 +128,24 @@ public class JobTests
         using (var play = new Play())
         {
             var speeds = new System.Collections.Generic.List<float>();
+            var track = Object.FindObjectOfType<GameManager>();
+            track.addSlowTile = track.addFastTile = true;
+            track.slowTileCheck = track.fastTileCheck = -1;
             play.StartRun();
             play.Steer(60, 6000, () =>
             {
+                // Past 30 tiles the track spawns a slow tile, and a few tiles on a fast one, when they are due.
+                if (track.GameCubes.Count == 32)
+                    track.slowTileInitialize = true;
+                if (track.GameCubes.Count == 36)
+                    track.fastTileInitialize = true;
                 float speed = Play.PlayerParent.GetComponent<MoveForward>().sensitivity;
                 if (speeds.Count == 0 || speeds[speeds.Count - 1] != speed)
                     speeds.Add(speed);
             });
+            Assert.False(Runner.isGameOver);
             Assert.Equal(4f, PlayerPrefs.GetFloat("Speed"));
-            Assert.Contains(2f, speeds);
-            Assert.Contains(6f, speeds);
-            Assert.Equal(4f, speeds[speeds.Count - 1]);
+            Assert.Equal("4 2 4 6 4", string.Join(" ", speeds));
         }
     }
 
