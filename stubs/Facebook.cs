@@ -47,7 +47,7 @@ namespace Facebook.Unity
 
     public static class FB
     {
-        public const string LocalUserId = "100001";
+        private const string LocalUserId = "100001";
         private static string loggedInUser;
         private static Dictionary<string, long> scores = new Dictionary<string, long>();
         private static int posts;

@@ -21,12 +21,10 @@ namespace GooglePlayGames
             return instance;
         }
 
-        public bool authenticated { get; private set; }
         public ILocalUser localUser { get { return this; } }
 
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
             Console.WriteLine("Signed in to Play Games as the local player");
             callback?.Invoke(true);
         }

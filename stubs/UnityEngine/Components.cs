@@ -10,8 +10,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class Animator : Behaviour

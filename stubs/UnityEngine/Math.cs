@@ -28,8 +28,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return a + (b - a) * t;
         }
-
-        public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
     }
 
     public struct Quaternion
@@ -50,8 +48,6 @@ namespace UnityEngine
         {
             return AngleAxis(e.y, 0, 1, 0) * AngleAxis(e.x, 1, 0, 0) * AngleAxis(e.z, 0, 0, 1);
         }
-
-        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 

@@ -4,14 +4,10 @@ using System;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IAchievement
-    {
-        string id { get; }
-    }
+    public interface IAchievement { }
 
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 

@@ -1,0 +1,159 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The rules, branches and error paths the jobs rest on, related cases together.</summary>
+public class RuleTests
+{
+    static CanvasManager Canvas { get { return UnityEngine.Object.FindObjectOfType<CanvasManager>(); } }
+    static Player Runner { get { return UnityEngine.Object.FindObjectOfType<Player>(); } }
+
+    [Fact]
+    public void AContinueNeedsMoreThanTwoPointsAndALife()
+    {
+        using (var play = new Play())
+        {
+            play.StartRun();
+            play.Steer(2);
+            play.Fall();
+            string screen = play.Show();
+            Assert.DoesNotContain("ButtonContinueYES", screen);
+            Assert.Contains("text LastScoreText: 2", screen);
+        }
+        using (var play = new Play(p => PlayerPrefs.SetInt("Lives", 0)))
+        {
+            play.StartRun();
+            play.Steer(3);
+            play.Fall();
+            string screen = play.Show();
+            Assert.DoesNotContain("ButtonContinueYES", screen);
+            Assert.Contains("text LastScoreText: 3", screen);
+        }
+    }
+
+    [Fact]
+    public void TheDailyRewardComesBackOnTheNextCalendarDay()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetString("PlayDate", DateTime.Now.Date.AddDays(-1).ToString())))
+        {
+            Assert.Contains("DailyRewardButton", play.Show());
+            play.Do("click DailyRewardButton");
+            Assert.Equal(DateTime.Now.Date, Convert.ToDateTime(PlayerPrefs.GetString("PlayDate")));
+        }
+        using (var play = new Play(p => PlayerPrefs.SetString("PlayDate", DateTime.Now.Date.ToString())))
+        {
+            Assert.DoesNotContain("DailyRewardButton", play.Show());
+        }
+    }
+
+    [Fact]
+    public void EveryThirdRunOffersTheVideoOtherRunsTheOtherRewards()
+    {
+        using (var play = new Play())
+        {
+            play.StartRun();
+            for (int run = 1; run <= 3; run++)
+            {
+                play.Fall();
+                Assert.Equal(run == 3, play.Show().Contains("WatchVideoButton"));
+                Assert.Single(Canvas.ButtonsOnGameOver, b => b.activeSelf);
+                play.Do("click ButtonRestart");
+            }
+        }
+    }
+
+    [Fact]
+    public void TheWheelButtonNeedsCreditsForASpin()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("GRCredits", 24)))
+        {
+            play.StartRun();
+            play.Fall();
+            Assert.DoesNotContain("SpinTheWheelButton", play.Show());
+        }
+    }
+
+    [Fact]
+    public void TheWheelPaysNothingForAnUnrecognisedLabel()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("GRCredits", 100)))
+        {
+            play.StartRun();
+            play.Fall();
+            play.Do("click SpinTheWheelButton");
+            foreach (var segment in Engine.Objects)
+                if (segment.transform.parent == GameObject.Find("Rad").transform)
+                    segment.name = "JACKPOT";
+            play.Do("click PressButton", "frames 310");
+            Assert.Equal("JACKPOT", PlayerPrefs.GetString("WheelValue"));
+            Assert.Equal(75, PlayerPrefs.GetInt("GRCredits"));
+            string screen = play.Show();
+            Assert.DoesNotContain("PressButton", screen);
+            Assert.DoesNotContain("ExitButton", screen);
+        }
+    }
+
+    [Fact]
+    public void AJetpackFliesOverTheTrackThenLandsOnIt()
+    {
+        using (var play = new Play())
+        {
+            play.StartRun();
+            Runner.Boost();
+            play.Do("frames 89");
+            Assert.False(Runner.isGameOver);
+            Assert.True(Runner.boosterOn);
+            Assert.True(Play.PlayerParent.position.z > 10);
+            play.Do("frames 2");
+            Assert.False(Runner.boosterOn);
+            Assert.Equal(Runner.hitTile.transform.eulerAngles.z, Play.PlayerParent.eulerAngles.z, 1);
+        }
+    }
+
+    [Fact]
+    public void ATapBeforeARunOrWhilePausedDoesNothing()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
+        {
+            Runner.TapRight();
+            play.Do("frames 30", "focus");
+            Assert.Equal(0f, Play.PlayerParent.eulerAngles.z);
+            Assert.Equal(0f, Play.PlayerParent.position.z);
+            Assert.DoesNotContain("TapToContinueButton", play.Show());
+
+            play.Do("click TapToStartButton", "frames 10", "focus");
+            Runner.TapRight();
+            Assert.Equal(0f, Play.PlayerParent.eulerAngles.z);
+        }
+    }
+
+    [Fact]
+    public void TheShareRewardComesOncePerRunAndAgainAfterARestart()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("FBOnce", 1)))
+        {
+            play.StartRun();
+            play.Fall();
+            play.Do("click ButtonLogin", "click ButtonShare", "click ButtonShare");
+            Assert.Equal(20, PlayerPrefs.GetInt("GRCredits"));
+            play.Do("click ButtonRestart");
+            play.Fall();
+            play.Do("click ButtonShare");
+            Assert.Equal(40, PlayerPrefs.GetInt("GRCredits"));
+        }
+    }
+
+    [Fact]
+    public void MusicThatWasOffAtLaunchCanBeTurnedOn()
+    {
+        using (var play = new Play(p => PlayerPrefs.SetInt("Music", 0)))
+        {
+            play.Do("click SettingsButton");
+            Assert.Contains("MusicOffButton", play.Show());
+            play.Do("click MusicOffButton");
+            Assert.Equal(1, PlayerPrefs.GetInt("Music"));
+            Assert.Contains("MusicOnBG", play.Show());
+            Assert.DoesNotContain("Exception", play.Log.ToString());
+        }
+    }
+}
