@@ -1,6 +1,7 @@
 // Stand-in for Unity's scene objects (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour):
 // just the members the game's scripts call, doing what Unity's documentation says. Not Unity itself.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
