@@ -113,7 +113,7 @@ namespace Facebook.Unity
                 callback?.Invoke(Result.Failed("Not logged in."));
                 return;
             }
-            Console.WriteLine("Facebook feed: " + linkName + " - " + linkDescription + " " + link);
+            Console.WriteLine("Facebook feed post: " + linkDescription + " " + link);
             posts++;
             callback?.Invoke(Result.Of(new Dictionary<string, object> { { "postId", loggedInUser + "_" + posts } }));
         }
