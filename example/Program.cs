@@ -128,7 +128,7 @@ public static class Program
             float z = parent.position.z;
             var track = game.GameCubes.Where(c => c != null).Append(GameObject.Find("CubeStart")).Where(c => c != null)
                 .OrderBy(c => c.transform.position.z).ToList();
-            var under = track.OrderBy(c => Math.Abs(c.transform.position.z - z)).First();
+            var under = UnityEngine.Object.FindObjectOfType<Player>().TileBelow();
             var tiles = track.Skip(track.IndexOf(under)).Take(6)
                 .Select(c => string.Format(CultureInfo.InvariantCulture, "z {0:F2} angle {1:F0}", c.transform.position.z, c.transform.eulerAngles.z));
             output.WriteLine(string.Format(CultureInfo.InvariantCulture, "player: z {0:F2} angle {1:F0} speed {2:F0}; tiles from the one under the player: {3}",

@@ -163,7 +163,7 @@ public class Player : MonoBehaviorHelper
     /// <summary>
     /// The tile nearest the player's z: the start platform or a spawned tile that is not destroyed.
     /// </summary>
-    GameObject TileBelow()
+    public GameObject TileBelow()
     {
         float z = playerParent.position.z;
         GameObject nearest = cubeStart;

@@ -104,7 +104,7 @@ public sealed class Play : IDisposable
             var tiles = UnityEngine.Object.FindObjectOfType<GameManager>().GameCubes.Where(c => c != null)
                 .Append(GameObject.Find("CubeStart")).OrderBy(c => c.transform.position.z).ToList();
             float z = PlayerParent.position.z;
-            var here = tiles.OrderBy(c => Math.Abs(c.transform.position.z - z)).First();
+            var here = player.TileBelow();
             var next = tiles.FirstOrDefault(c => c.transform.position.z > here.transform.position.z);
             float edge = next == null ? float.MaxValue : (here.transform.position.z + next.transform.position.z) / 2;
             float speed = PlayerParent.GetComponent<MoveForward>().sensitivity;
