@@ -101,17 +101,20 @@ public class Player : MonoBehaviorHelper
 
     public void Boost()
     {
-        boosterOn = true;
-        hopTimer = 0;
-        boostTimer = boostTime + PlayerPrefs.GetInt("JetPackLevel");
+        Fly("JetPackLevel");
     }
 
     public void HeadStart()
     {
-        boosterOn = true;
         headStarting = true;
+        Fly("HeadStartLevel");
+    }
+
+    void Fly(string levelKey)
+    {
+        boosterOn = true;
         hopTimer = 0;
-        boostTimer = boostTime + PlayerPrefs.GetInt("HeadStartLevel");
+        boostTimer = boostTime + PlayerPrefs.GetInt(levelKey);
     }
 
     /// <summary>

@@ -60,7 +60,7 @@ namespace UnityEngine
             foreach (var mb in behaviours)
                 if (mb.started && Live(mb))
                     Call(mb, "FixedUpdate");
-            foreach (var body in objects.ToList().Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()))
+            foreach (var body in ActiveObjects().SelectMany(o => o.components.OfType<Rigidbody2D>()))
                 body.transform.Rotate(new Vector3(0, 0, body.angularVelocity * Time.deltaTime));
             foreach (var mb in behaviours)
                 if (mb.started && Live(mb))
@@ -97,6 +97,11 @@ namespace UnityEngine
             foreach (var mb in Behaviours())
                 if (Live(mb))
                     Call(mb, "OnApplicationFocus", hasFocus);
+        }
+
+        static List<GameObject> ActiveObjects()
+        {
+            return objects.Where(o => !o.destroyed && o.activeInHierarchy).ToList();
         }
 
         static List<MonoBehaviour> Behaviours()
@@ -195,15 +200,15 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutines(GameObject go)
+        // Coroutines end with their object's activity: every one whose owner is now inactive or destroyed stops.
+        internal static void StopInactiveCoroutines()
         {
             coroutines.RemoveAll(co => co.owner.gameObject.destroyed || !co.owner.gameObject.activeInHierarchy);
         }
 
         static void Triggers()
         {
-            var colliders = objects.ToList()
-                .Where(o => !o.destroyed && o.activeInHierarchy)
+            var colliders = ActiveObjects()
                 .SelectMany(o => o.components.OfType<BoxCollider>())
                 .Where(c => c.enabled).ToList();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
@@ -251,7 +256,7 @@ namespace UnityEngine
             {
                 go.transform.SetParent(null, true);
                 MarkDestroyed(go);
-                StopCoroutines(go);
+                StopInactiveCoroutines();
                 objects.RemoveAll(o => o.destroyed);
             }
             else if (obj is Component c)

@@ -82,7 +82,7 @@ namespace UnityEngine
             if (!was && activeInHierarchy)
                 Engine.Awaken(this);
             else if (was && !activeInHierarchy)
-                Engine.StopCoroutines(this);
+                Engine.StopInactiveCoroutines();
         }
 
         internal void SetActiveSilently(bool value) { active = value; }
