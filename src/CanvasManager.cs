@@ -2126,6 +2126,7 @@ public class CanvasManager : MonoBehaviorHelper{
     {
         // Lives are capped at 5 here, the largest number of icons. Only the icon for the new count
         // is switched on, and the lower icons are assumed to be on already.
+        lives = PlayerPrefs.GetInt("Lives");
         if(lives < 5)
         {
             lives += 1;

@@ -13,14 +13,13 @@ public class Player : MonoBehaviorHelper
 
     // Seconds in the air after a tap, before the landing is checked.
     public float hopTime = 0.4f;
-    // Boost seconds, plus one for each saved JetPackLevel or HeadStartLevel.
+    // Boost seconds, plus as many seconds as the saved JetPackLevel or HeadStartLevel (levels start at 1).
     public float boostTime = 2f;
 
     private Transform playerParent;
     private GameObject cubeStart;
     private float hopTimer;
     private float boostTimer;
-    private bool headStarting;
 
     void Start()
     {
@@ -106,7 +105,6 @@ public class Player : MonoBehaviorHelper
 
     public void HeadStart()
     {
-        headStarting = true;
         Fly("HeadStartLevel");
     }
 
@@ -118,8 +116,8 @@ public class Player : MonoBehaviorHelper
     }
 
     /// <summary>
-    /// Ends a boost at the angle of the tile below. A head start also gives the run back, which
-    /// CanvasManager.HeadStart paused.
+    /// Ends a boost at the angle of the tile below and lets the taps turn the player again: a head start
+    /// lands with isStarted set back, which CanvasManager.HeadStart cleared while the player kept moving.
     /// </summary>
     void Land()
     {
@@ -130,12 +128,7 @@ public class Player : MonoBehaviorHelper
             SetAngle(tile);
             hitTile = tile;
         }
-
-        if (headStarting)
-        {
-            headStarting = false;
-            isStarted = true;
-        }
+        isStarted = true;
     }
 
     /// <summary>
@@ -148,8 +141,6 @@ public class Player : MonoBehaviorHelper
         playerParent.position = new Vector3(position.x, position.y, tile.transform.position.z);
         SetAngle(tile);
         hitTile = tile;
-        hopTimer = 0;
-        boosterOn = false;
     }
 
     void SetAngle(GameObject tile)

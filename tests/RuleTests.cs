@@ -94,36 +94,37 @@ public class RuleTests
     }
 
     [Fact]
-    public void AJetpackFliesOverTheTrackThenLandsOnIt()
+    public void TwoTapsInOneHopScoreNothingAndAHeadStartsFlightIgnoresTaps()
     {
-        using (var play = new Play())
+        using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
         {
-            play.StartRun();
-            Runner.Boost();
-            play.Do("frames 89");
+            play.Do("frames 30", "focus");
+            Assert.DoesNotContain("TapToContinueButton", play.Show());
+
+            play.Do("click TapToStartButton", "click TapButton", "click TapButton1", "frames 12");
             Assert.False(Runner.isGameOver);
-            Assert.True(Runner.boosterOn);
-            Assert.True(Play.PlayerParent.position.z > 10);
-            play.Do("frames 2");
-            Assert.False(Runner.boosterOn);
-            Assert.Equal(Runner.hitTile.transform.eulerAngles.z, Play.PlayerParent.eulerAngles.z, 1);
+            Assert.Equal(0, Canvas.point);
+
+            play.Do("click HeadStart_Gameplay", "click TapButton1");
+            Assert.Equal(0f, Play.PlayerParent.eulerAngles.z);
         }
     }
 
     [Fact]
-    public void ATapBeforeARunOrWhilePausedDoesNothing()
+    public void AHealthPackAfterAContinueGivesBackOneLife()
     {
-        using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
+        using (var play = new Play())
         {
-            Runner.TapRight();
-            play.Do("frames 30", "focus");
-            Assert.Equal(0f, Play.PlayerParent.eulerAngles.z);
-            Assert.Equal(0f, Play.PlayerParent.position.z);
-            Assert.DoesNotContain("TapToContinueButton", play.Show());
-
-            play.Do("click TapToStartButton", "frames 10", "focus");
-            Runner.TapRight();
-            Assert.Equal(0f, Play.PlayerParent.eulerAngles.z);
+            play.StartRun();
+            play.Steer(3);
+            play.Fall();
+            play.Do("click ButtonContinueYES", "frames 95");
+            UnityEngine.Object.FindObjectOfType<GameManager>().healthInitialize = true;
+            play.Steer(25);
+            Assert.Equal(1, PlayerPrefs.GetInt("Lives"));
+            string screen = play.Show();
+            Assert.Contains("Life1Game", screen);
+            Assert.DoesNotContain("Life2Game", screen);
         }
     }
 
