@@ -11,6 +11,9 @@ public static class Program
 {
     public const string Usage = "commands: frames N | click NAME | axis NAME VALUE | focus | send NAME METHOD | show | quit";
 
+    // The scripts' methods that the game's animation clips call by name; `send` calls no other.
+    static readonly string[] AnimationEvents = { "DisableAnimator", "DisableCoin", "DisableCreditsAnimation" };
+
     public static void Main()
     {
         Launch();
@@ -30,22 +33,31 @@ public static class Program
         Engine.Frame();
     }
 
-    // Carries out one command; false for quit.
+    // Carries out one command; false for quit. A command missing a word or a number prints the usage.
     public static bool Run(string line, TextWriter output)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = words.Length > 0 ? words[0] : "";
         string rest = words.Length > 1 ? line.Trim().Substring(command.Length).Trim() : "";
+        int needed = command == "frames" || command == "click" ? 2 : command == "axis" || command == "send" ? 3 : 1;
+        int count = 0;
+        float value = 0;
+        if (words.Length < needed || (command == "frames" && !int.TryParse(rest, out count))
+            || (command == "axis" && !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value)))
+        {
+            output.WriteLine(Usage);
+            return true;
+        }
         switch (command)
         {
             case "frames":
-                Engine.Frames(int.Parse(rest));
+                Engine.Frames(count);
                 break;
             case "click":
                 Click(rest, output);
                 break;
             case "axis":
-                Engine.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture));
+                Engine.SetAxis(words[1], value);
                 break;
             case "focus":
                 Engine.Focus(true);
@@ -53,7 +65,9 @@ public static class Program
                 break;
             case "send":
                 var target = GameObject.Find(words[1]);
-                if (target == null)
+                if (!AnimationEvents.Contains(words[2]))
+                    output.WriteLine(words[2] + " is no animation event");
+                else if (target == null)
                     output.WriteLine("no active object named " + words[1]);
                 else
                 {
@@ -89,7 +103,14 @@ public static class Program
             output.WriteLine("button " + name + " is not enabled");
             return;
         }
-        button.onClick.Invoke();
+        try
+        {
+            button.onClick.Invoke();
+        }
+        catch (Exception e)
+        {
+            Engine.Report(button, "onClick", e);
+        }
         Engine.Frame();
     }
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Bottom }
 
     public class AdSize
     {

@@ -80,7 +80,6 @@ public sealed class Play : IDisposable
     }
 
     public static string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
-    public static bool Active(string name) { return Engine.Objects.Any(o => o.name == name && o.activeInHierarchy); }
     public static Transform PlayerParent { get { return GameObject.Find("PlayerParent").transform; } }
 
     /// <summary>Starts a run past the tutorial, with the tap buttons on screen.</summary>

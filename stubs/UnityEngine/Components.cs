@@ -73,7 +73,6 @@ namespace UnityEngine
     {
         public string url;
         public WWW(string url) { this.url = url; }
-        public bool isDone { get { return true; } }
         public Texture2D texture { get { return new Texture2D(64, 64); } }
     }
 

@@ -19,7 +19,7 @@ namespace UnityEngine
         private static List<Coroutine> coroutines = new List<Coroutine>();
         private static List<Object> pendingDestroys = new List<Object>();
         private static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
-        private static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        private static Dictionary<(Type, string, string), MethodInfo> methods = new Dictionary<(Type, string, string), MethodInfo>();
 
         // The live objects of the scene, in the order they were made.
         public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed); } }
@@ -114,14 +114,16 @@ namespace UnityEngine
             return !mb.gameObject.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
         }
 
-        // Calls a message by name on one script, public or not; false when the script has no such method.
+        // Calls a message by name on one script, public or not; false when the script has no such method. The methods
+        // found are kept by script, name and argument types, so a call with other arguments finds its own.
         internal static bool Call(MonoBehaviour mb, string methodName, params object[] args)
         {
-            var key = (mb.GetType(), methodName);
+            var types = args.Select(a => a.GetType()).ToArray();
+            var key = (mb.GetType(), methodName, string.Join(",", types.Select(t => t.FullName)));
             if (!methods.TryGetValue(key, out var method))
             {
                 for (var t = mb.GetType(); t != null && method == null; t = t.BaseType)
-                    method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args.Select(a => a.GetType()).ToArray(), null);
+                    method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
                 methods[key] = method;
             }
             if (method == null)
@@ -137,9 +139,10 @@ namespace UnityEngine
             return true;
         }
 
-        static void Report(MonoBehaviour mb, string where, Exception e)
+        // Prints an exception thrown in a script's message, coroutine or a button's On Click list; the game goes on.
+        public static void Report(Component component, string where, Exception e)
         {
-            Console.Error.WriteLine(e.GetType().Name + " in " + mb.GetType().Name + "." + where + " on " + mb.gameObject.name + ": " + e.Message);
+            Console.Error.WriteLine(e.GetType().Name + " in " + component.GetType().Name + "." + where + " on " + component.gameObject.name + ": " + e.Message);
         }
 
         internal static void Awake(MonoBehaviour mb)

@@ -23,14 +23,11 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !(o == null); }
         public override bool Equals(object other) { return other is Object o ? this == o : other is null && this == null; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
-
-        public static Object Instantiate(Object original) { return Instantiate<Object>(original); }
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -124,7 +121,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
     }

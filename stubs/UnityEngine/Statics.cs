@@ -18,8 +18,6 @@ namespace UnityEngine
         {
             get { return timeScale / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60); }
         }
-
-        public static float time { get { return (float)now; } }
     }
 
     public static class Application

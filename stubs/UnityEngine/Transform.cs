@@ -18,7 +18,6 @@ namespace UnityEngine
         }
 
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 position
         {
