@@ -118,12 +118,11 @@ namespace UnityEngine
         // found are kept by script, name and argument types, so a call with other arguments finds its own.
         internal static bool Call(MonoBehaviour mb, string methodName, params object[] args)
         {
-            var types = args.Select(a => a.GetType()).ToArray();
-            var key = (mb.GetType(), methodName, string.Join(",", types.Select(t => t.FullName)));
+            var key = (mb.GetType(), methodName, args.Length == 0 ? "" : string.Join(",", args.Select(a => a.GetType().FullName)));
             if (!methods.TryGetValue(key, out var method))
             {
                 for (var t = mb.GetType(); t != null && method == null; t = t.BaseType)
-                    method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
+                    method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args.Select(a => a.GetType()).ToArray(), null);
                 methods[key] = method;
             }
             if (method == null)
