@@ -33,8 +33,8 @@ public class GameManager : MonoBehaviorHelper
     private bool startAdding;
 
     /// <summary>
-    /// A slow or fast tile is due when spawnCount equals this value. It only grows, each time by 5
-    /// to 9 added to its own previous value.
+    /// A slow or fast tile is due when spawnCount equals this value. It only grows, each time set 5
+    /// to 9 tiles after the later of its own previous value and spawnCount.
     /// </summary>
     public float slowTileCheck = 20;
     public float fastTileCheck = 20;
@@ -284,9 +284,9 @@ void Start()
             {
                 if (addSlowTile == false)
                 {
-                    // Unlike the pickups, this adds to the old target, not to spawnCount. From the
-                    // default 20, the first target is 25 to 29.
-                    slowTileCheck = slowTileCheck + SlowTileSpawn();
+                    // Unlike the pickups, this counts from the later of the old target and spawnCount.
+                    // From the default 20, the first target is 25 to 29.
+                    slowTileCheck = Mathf.Max(slowTileCheck, spawnCount) + SlowTileSpawn();
                     addSlowTile = true;
                 }
                 if (slowTileCheck == spawnCount)
@@ -309,7 +309,7 @@ void Start()
             {
                 if (addFastTile == false)
                 {
-                    fastTileCheck = fastTileCheck + FastTileSpawn();
+                    fastTileCheck = Mathf.Max(fastTileCheck, spawnCount) + FastTileSpawn();
                     addFastTile = true;
                 }
                 if (fastTileCheck == spawnCount)
@@ -325,8 +325,7 @@ void Start()
             
 
             // Pushes one target back by a tile when two match, so slow and fast tiles, and coin,
-            // jetpack and health, are not due on the same tile. A push can move a target past the
-            // current count, which stops that timer.
+            // jetpack and health, are not due on the same tile.
             if (slowTileCheck == fastTileCheck)
             {
                 slowTileCheck += 1;
@@ -893,7 +892,7 @@ void Start()
     }
 
     /// <summary>
-    /// Returns 5 to 9, added to the previous slow target.
+    /// Returns 5 to 9, added to the later of the previous slow target and spawnCount.
     /// </summary>
     int SlowTileSpawn()
     {

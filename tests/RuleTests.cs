@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -115,6 +116,10 @@ public class RuleTests
     {
         using (var play = new Play())
         {
+            // No jetpack of the track's own timer: its flight could carry the player over the pack's tile.
+            var track = UnityEngine.Object.FindObjectOfType<GameManager>();
+            track.addNewJet = true;
+            track.jetScoreCheck = -1;
             play.StartRun();
             play.Steer(3);
             play.Fall();
@@ -125,6 +130,39 @@ public class RuleTests
             string screen = play.Show();
             Assert.Contains("Life1Game", screen);
             Assert.DoesNotContain("Life2Game", screen);
+        }
+    }
+
+    [Fact]
+    public void AFastTileTargetLeftBehindTheCountStillBringsTheNextFastTile()
+    {
+        using (var play = new Play())
+        {
+            // No slow tile of the track's own timer, so none is placed before a due fast tile.
+            var track = UnityEngine.Object.FindObjectOfType<GameManager>();
+            track.addSlowTile = true;
+            track.slowTileCheck = -1;
+            play.StartRun();
+            var fastTiles = new System.Collections.Generic.List<int>();
+            int seen = 0;
+            play.Steer(30, 6000, () =>
+            {
+                for (; seen < track.GameCubes.Count; seen++)
+                {
+                    var cube = track.GameCubes[seen].transform;
+                    if (Engine.Objects.Any(o => o.transform.parent == cube && o.GetComponent<SpeedIncrease>() != null))
+                    {
+                        fastTiles.Add(seen + 1);
+                        // The game leaves the first fast tile's target behind the count; put it where 5 to 9
+                        // more would not reach the count.
+                        if (fastTiles.Count == 1)
+                            track.fastTileCheck = seen - 10;
+                    }
+                }
+            });
+            Assert.False(Runner.isGameOver);
+            Assert.Equal(31, fastTiles[0]);
+            Assert.InRange(fastTiles.ElementAtOrDefault(1) - fastTiles[0], 6, 10);
         }
     }
 

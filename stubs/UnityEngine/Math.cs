@@ -123,6 +123,7 @@ namespace UnityEngine
     {
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
 
         // The shortest signed difference from current to target, in -180..180.
         public static float DeltaAngle(float current, float target)
