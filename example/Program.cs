@@ -1,6 +1,7 @@
 // The start: plays the part of Unity's player. It registers the scene as the level, loads it, and turns a person's
 // typed commands (one a line on standard input) into frames and taps.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -129,6 +130,13 @@ public static class Program
         return true;
     }
 
+    // The track's tiles, the start platform among them, in the order the player meets them.
+    public static List<GameObject> Track(GameManager game)
+    {
+        return game.GameCubes.Where(c => c != null).Append(GameObject.Find("CubeStart")).Where(c => c != null)
+            .OrderBy(c => c.transform.position.z).ToList();
+    }
+
     public static void Show(TextWriter output)
     {
         var screen = Engine.Objects.Where(OnScreen).ToList();
@@ -147,8 +155,7 @@ public static class Program
         {
             var parent = GameObject.Find("PlayerParent").transform;
             float z = parent.position.z;
-            var track = game.GameCubes.Where(c => c != null).Append(GameObject.Find("CubeStart")).Where(c => c != null)
-                .OrderBy(c => c.transform.position.z).ToList();
+            var track = Track(game);
             var under = UnityEngine.Object.FindObjectOfType<Player>().TileBelow();
             var tiles = track.Skip(track.IndexOf(under)).Take(6)
                 .Select(c => string.Format(CultureInfo.InvariantCulture, "z {0:F2} angle {1:F0}", c.transform.position.z, c.transform.eulerAngles.z));

@@ -97,11 +97,11 @@ public sealed class Play : IDisposable
     {
         var canvas = UnityEngine.Object.FindObjectOfType<CanvasManager>();
         var player = UnityEngine.Object.FindObjectOfType<Player>();
+        var game = UnityEngine.Object.FindObjectOfType<GameManager>();
         int goal = canvas.point + landings;
         for (int i = 0; i < maxFrames && canvas.point < goal && !player.isGameOver; i++)
         {
-            var tiles = UnityEngine.Object.FindObjectOfType<GameManager>().GameCubes.Where(c => c != null)
-                .Append(GameObject.Find("CubeStart")).OrderBy(c => c.transform.position.z).ToList();
+            var tiles = Program.Track(game);
             float z = PlayerParent.position.z;
             var here = player.TileBelow();
             var next = tiles.FirstOrDefault(c => c.transform.position.z > here.transform.position.z);
