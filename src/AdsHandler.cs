@@ -97,7 +97,7 @@ public class AdsHandler : MonoBehaviour {
 
 	/// <summary>
 	/// Uses Unity Ads only. The life-page panel is hidden first, and AdCallbackhandler1 shows it
-	/// again on a skip or failure.
+	/// again on a skip or failure, as this does when no video is ready.
 	/// </summary>
 	public void ShowAdLifePage()
 	{
@@ -131,6 +131,7 @@ public class AdsHandler : MonoBehaviour {
 			else 
 			{
 				PopupPanelNoAds.gameObject.SetActive(true);
+				canvas.LifePageAds.gameObject.SetActive (true);
 			}
 
 

@@ -13,6 +13,13 @@ public class AdsViewer : MonoBehaviour {
 		StartCoroutine (CheckOnWebsite ());
 	}
 
+	// The banner outlives the scene, so each scene load would stack another without this.
+	void OnDestroy () {
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
+	}
+
 	IEnumerator CheckOnWebsite() {
 		yield return null;
 

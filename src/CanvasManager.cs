@@ -969,13 +969,16 @@ public class CanvasManager : MonoBehaviorHelper{
     private void MainMenuLoginCallback(IResult result)
     {
         var root = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
-        // The raw login result must hold a "user_id" entry. A cancelled or failed login without it
-        // makes this lookup throw.
-        var userId = root["user_id"].ToString();
+        // Only a login that succeeded holds a "user_id" entry. A cancelled or failed login keeps the
+        // stored id and goes on to the read-permission login below.
+        if (root.ContainsKey("user_id"))
+        {
+            var userId = root["user_id"].ToString();
 
-        Debug.Log(userId);
+            Debug.Log(userId);
 
-        PlayerPrefs.SetString("FbId", userId);
+            PlayerPrefs.SetString("FbId", userId);
+        }
 
         if (FB.IsLoggedIn)
         {
@@ -1025,11 +1028,14 @@ public class CanvasManager : MonoBehaviorHelper{
     private void LoginCallback2(IResult result)
     {
         var root = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
-        var userId = root["user_id"].ToString();
+        if (root.ContainsKey("user_id"))
+        {
+            var userId = root["user_id"].ToString();
 
-        Debug.Log(userId);
+            Debug.Log(userId);
 
-        PlayerPrefs.SetString("FbId", userId);
+            PlayerPrefs.SetString("FbId", userId);
+        }
     }
 
     void OnApplicationFocus(bool focusStatus)
@@ -1088,22 +1094,26 @@ public class CanvasManager : MonoBehaviorHelper{
                 string strScr = scr.ToString();
 
                 friendScores.Add(strScr);
+                // Each friend's picture keeps the place of its score, with the placeholder until
+                // its request completes.
+                int index = friendImages.Count;
+                friendImages.Add(NoImageSprite);
 
                 // A 61x61 picture is requested, matching the sprite rectangle in LoadTexture.
                 // redirect=0 returns JSON holding the URL instead of the image.
                 string query = "/" + user["id"] + "/picture?type=square&height=61&width=61&redirect=0";
-                FB.API(query, HttpMethod.GET, GetProfilePicture);
+                FB.API(query, HttpMethod.GET, picture => GetProfilePicture(picture, index));
 
             }
         }
     }
 
-    private void GetProfilePicture(IGraphResult result)
+    private void GetProfilePicture(IGraphResult result, int index)
     {
         if (result.Error != null)
         {
             Debug.Log(result.Error);
-            friendImages.Add(NoImageSprite);
+            friendImages[index] = NoImageSprite;
         }
         else
         {
@@ -1115,25 +1125,24 @@ public class CanvasManager : MonoBehaviorHelper{
 
             Debug.Log(datainfo["url"].ToString());
 
-            StartCoroutine(LoadTexture(datainfo["url"].ToString()));
+            StartCoroutine(LoadTexture(datainfo["url"].ToString(), index));
         }
     }
 
-    IEnumerator LoadTexture(string url)
+    IEnumerator LoadTexture(string url, int index)
     {
         WWW www = new WWW(url);
 
         // Wait for download to complete
         yield return www;
 
-        // The sprite rect assumes a texture of at least 61x61.
-        friendImages.Add(Sprite.Create(www.texture, new Rect(0, 0, 61, 61), new Vector2(0.0f, 0.0f)));
+        // The sprite rect assumes a texture of at least 61x61. Only this friend's place is set; if
+        // Sprite.Create fails, this coroutine ends and the placeholder stays.
+        friendImages[index] = Sprite.Create(www.texture, new Rect(0, 0, 61, 61), new Vector2(0.0f, 0.0f));
 
-        // The placeholder is added only after the sprite add above, so a failed texture can add
-        // two entries for one friend.
         if (www.texture == null)
         {
-            friendImages.Add(NoImageSprite);
+            friendImages[index] = NoImageSprite;
         }
     }
 
@@ -1144,9 +1153,9 @@ public class CanvasManager : MonoBehaviorHelper{
         {
             if(tutorial == 1)
             {
-                // friendScores and friendImages are read with the same index, so they are assumed
-                // to be in step. friendImages is filled by separate asynchronous picture requests,
-                // in whatever order they complete. The display is shown once per FriendDisplay
+                // friendScores and friendImages are read with the same index. GetFriends adds both
+                // together, and each picture request, in whatever order it completes, replaces the
+                // placeholder at its own friend's index. The display is shown once per FriendDisplay
                 // raise and then lowered, so it is not redone every frame.
                 if(FriendDisplay == true && friendCounter > 0)
                 {

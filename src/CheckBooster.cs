@@ -19,10 +19,7 @@ public class CheckBooster : MonoBehaviour
 		player = GameObject.Find ("Player").GetComponent<Player> (); 
 	}
 
-	/// <summary>
-	/// Unity only calls OnTriggerEnter, so this lowercase name is never called by the engine.
-	/// </summary>
-	void onTriggerEnter(Collider other)
+	void OnTriggerEnter(Collider other)
 	{
 		Debug.Log ("BoosterOn");
 		if (other.gameObject.name == "REZ") 

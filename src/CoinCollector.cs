@@ -52,9 +52,10 @@ public class CoinCollector : MonoBehaviour
             // ----------------------------------------------- points
             canvasManager.Add1GRCredit();
 
-            // Only the mesh is hidden and the trigger stays, so passing through the coin again
-            // adds another credit.
+            // The mesh is hidden and the trigger turned off, so passing through the coin again
+            // adds nothing.
             gameObject.GetComponent<MeshRenderer>().enabled = false;
+            gameObject.GetComponent<Collider>().enabled = false;
         }
     }
 }

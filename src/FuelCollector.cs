@@ -39,9 +39,10 @@ public class FuelCollector : MonoBehaviour
 				gameObject.GetComponent<AudioSource>().Play ();
 			}
 
-			// Only the mesh is hidden and the trigger stays, so entering it again calls Boost
-			// again.
+			// The mesh is hidden and the trigger turned off, so entering it again does not call
+			// Boost again.
 			gameObject.GetComponent<MeshRenderer>().enabled = false;
+			gameObject.GetComponent<Collider>().enabled = false;
 
 		}
 

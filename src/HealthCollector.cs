@@ -54,6 +54,7 @@ public class HealthCollector : MonoBehaviour {
             HealthAnimation.GetComponent<Animator>().SetBool("reset", false);
             
             gameObject.GetComponent<MeshRenderer>().enabled = false;
+            gameObject.GetComponent<Collider>().enabled = false;
 
             
         }

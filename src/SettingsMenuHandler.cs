@@ -268,8 +268,10 @@ public class SettingsMenuHandler : MonoBehaviour {
 	}
 	public void FBLogout()
 	{
-		MenuScreenAudioSource.clip = canvas.ButtonClick;
-		MenuScreenAudioSource.Play();
+		if (!PlayerPrefs.HasKey ("Sfx") || PlayerPrefs.GetInt ("Sfx") == 1) {
+			MenuScreenAudioSource.clip = canvas.ButtonClick;
+			MenuScreenAudioSource.Play();
+		}
 		FB.LogOut ();
 		FBLoginButton.gameObject.SetActive(true);
 		FBLogoutButton.gameObject.SetActive(false);
@@ -310,8 +312,11 @@ public class SettingsMenuHandler : MonoBehaviour {
 
 		Dictionary<string, object> data = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
  
-		Debug.Log(data["user_id"].ToString());
-		PlayerPrefs.SetString("FbId", data["user_id"].ToString());
+		// Only a login that succeeded holds a "user_id" entry.
+		if (data.ContainsKey ("user_id")) {
+			Debug.Log(data["user_id"].ToString());
+			PlayerPrefs.SetString("FbId", data["user_id"].ToString());
+		}
 		
 		if(FB.IsLoggedIn)
 		{
@@ -325,9 +330,8 @@ public class SettingsMenuHandler : MonoBehaviour {
 			fbManager.LoadInvitableFriends ();
 			PlayerPrefs.SetInt ("FBOnce", 1);
 		} else {
-			// On a failed login the request is issued again from this callback, so the login
-			// prompt keeps coming back until login succeeds.
-			FB.LogInWithReadPermissions(new List<string>() {"public_profile", "email", "user_friends"}, InviteCallBack);
+			// A cancelled or failed login leaves the settings menu as it was; the invite button
+			// asks again.
 		}
 	}
 	public void TutorialOff()

@@ -65,7 +65,8 @@ public class SpinWheel : MonoBehaviour {
 		spinning = true;
 		
 		float timer = 0;
-		float startAngle = transform.localEulerAngles.z;
+		// Read negated, as the angle is written below, so a later spin starts where the last ended.
+		float startAngle = -transform.localEulerAngles.z;
 		while(timer < time)
 		{
 			

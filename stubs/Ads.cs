@@ -1,7 +1,7 @@
 // Stand-ins for the ad services the game calls, which can't be had here: Google Mobile Ads (GoogleMobileAds.Api),
-// Unity Ads (UnityEngine.Advertisements) and AdColony (global namespace). Ads load at once; showing one prints it and
-// a video plays to its end at once. hasFill = false (a test's own setting) makes a network have no video to show.
-// Only the members the game calls. Not the ad SDKs.
+// Unity Ads (UnityEngine.Advertisements) and AdColony (global namespace). Ads load at once; showing or removing one
+// prints it and a video plays to its end at once. hasFill = false (a test's own setting) makes a network have no video
+// to show. Only the members the game calls. Not the ad SDKs.
 using System;
 using System.Collections.Generic;
 
@@ -32,6 +32,11 @@ namespace GoogleMobileAds.Api
         {
             if (loaded)
                 Console.WriteLine("Banner ad shows (" + adUnitId + ")");
+        }
+        public void Destroy()
+        {
+            loaded = false;
+            Console.WriteLine("Banner ad removed (" + adUnitId + ")");
         }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity, Facebook.MiniJSON), a sign-in service that can't be had
 // here. Login signs in one local user; API answers from a small in-memory graph of user scores; FeedShare answers a
-// post id. Only the members the game calls. Not Facebook's SDK.
+// post id. cancelLogins (a test's own setting) has the user cancel that many of the next login prompts. Only the
+// members the game calls. Not Facebook's SDK.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,6 +52,7 @@ namespace Facebook.Unity
         private static string loggedInUser;
         private static Dictionary<string, long> scores = new Dictionary<string, long>();
         private static int posts;
+        public static int cancelLogins;
 
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get { return loggedInUser != null; } }
@@ -69,6 +71,12 @@ namespace Facebook.Unity
 
         static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
+            if (cancelLogins > 0)
+            {
+                cancelLogins--;
+                callback?.Invoke(Result.Of(new Dictionary<string, object> { { "cancelled", true } }));
+                return;
+            }
             loggedInUser = LocalUserId;
             callback?.Invoke(Result.Of(new Dictionary<string, object> { { "user_id", loggedInUser }, { "granted_permissions", permissions.ToList() } }));
         }

@@ -120,6 +120,28 @@ public class JobTests
             Assert.True(boosted);
             Assert.Contains("Life2Game", play.Show());
         }
+        // A pickup pays once: a continue that puts the runner back on its tile gives nothing again.
+        using (var play = new Play(p => { PlayerPrefs.SetInt("LifeSlots", 3); }))
+        {
+            var track = Object.FindObjectOfType<GameManager>();
+            track.coinScoreCheck = track.jetScoreCheck = -1;
+            while (track.GameCubes.Count < 2)
+                play.Do("frames 1");
+            track.coinInitialize = true;
+            while (track.GameCubes.Count < 3)
+                play.Do("frames 1");
+            track.healthInitialize = true;
+            play.StartRun();
+            play.Steer(3);
+            play.Fall();
+            play.Do("click ButtonContinueYES", "frames 95");
+            Assert.Equal(1, PlayerPrefs.GetInt("GRCredits"));
+            play.Steer(1);
+            play.Fall();
+            Assert.Equal(1, PlayerPrefs.GetInt("Lives"));
+            play.Do("click ButtonContinueYES", "frames 95");
+            Assert.Equal(0, PlayerPrefs.GetInt("Lives"));
+        }
     }
 
     [Fact]
@@ -207,6 +229,13 @@ public class JobTests
             play.StartRun();
             play.Steer(3);
             play.Fall();
+            // With no video ready, the no-ads popup shows and the life page keeps its video button.
+            Advertisement.hasFill = false;
+            play.Do("click LifePageAds");
+            Assert.Contains("text NoAdsText", play.Show());
+            play.Do("click NoAdsCloseButton");
+            Assert.Contains("LifePageAds", play.Show());
+            Advertisement.hasFill = true;
             play.Do("click LifePageAds");
             Assert.Equal(1, PlayerPrefs.GetInt("Lives"));
             play.Do("frames 95");
@@ -454,11 +483,21 @@ public class JobTests
     {
         using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
         {
+            // A cancelled login pays nothing and still asks for the read permissions.
+            Facebook.Unity.FB.cancelLogins = 1;
+            play.Do("click FbLoginMainMenu");
+            Assert.True(Facebook.Unity.FB.IsLoggedIn);
+            Assert.Equal(0, PlayerPrefs.GetInt("GRCredits"));
             play.Do("click FbLoginMainMenu");
             Assert.Equal(50, PlayerPrefs.GetInt("GRCredits"));
             Assert.Contains("text PopupCreditsEarnedText: 50", play.Show());
             play.Do("click PopupCloseButton", "click SettingsButton", "click FBLogoutButton");
             Assert.False(Facebook.Unity.FB.IsLoggedIn);
+            // A cancelled login from the invite button leaves the settings as they were.
+            Facebook.Unity.FB.cancelLogins = 1;
+            play.Do("click InviteButton");
+            Assert.False(Facebook.Unity.FB.IsLoggedIn);
+            Assert.DoesNotContain("FriendsList", play.Show());
             play.Do("click FBLoginButton");
             Assert.Equal(50, PlayerPrefs.GetInt("GRCredits"));
             play.Do("click InviteButton");
@@ -477,6 +516,7 @@ public class JobTests
             Assert.Contains("text FriendScoreText: 2", play.Show());
             play.Steer(2);
             Assert.DoesNotContain("FriendScoreText", play.Show());
+            Assert.DoesNotContain("Exception", play.Log.ToString());
         }
     }
 
@@ -570,6 +610,13 @@ public class JobTests
         {
             play.Do("frames 1");
             Assert.Contains("Banner ad shows", play.Printed.ToString());
+            // A reloaded scene shows its own banner once the old one is removed.
+            play.StartRun();
+            play.Fall();
+            play.Do("click ButtonRestart", "frames 1");
+            var lines = play.Printed.ToString().Split('\n');
+            Assert.Equal(2, lines.Count(l => l.StartsWith("Banner ad shows")));
+            Assert.Equal(1, lines.Count(l => l.StartsWith("Banner ad removed")));
         }
         using (var play = new Play(p => PlayerPrefs.SetInt("AdsDisable", 1)))
         {

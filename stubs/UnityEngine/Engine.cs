@@ -28,9 +28,13 @@ namespace UnityEngine
 
         public static void SetAxis(string axisName, float value) { Input.axes[axisName] = value; }
 
-        // Clears the scene and builds it again; Awake runs once everything is there, as when Unity loads a scene.
+        // Clears the scene and builds it again; Awake runs once everything is there, as when Unity loads a scene. The
+        // scripts of the scene unloaded get OnDestroy first.
         public static void LoadLevel()
         {
+            foreach (var mb in Behaviours())
+                if (mb.awoken && !mb.gameObject.destroyed)
+                    Call(mb, "OnDestroy");
             foreach (var o in objects)
                 o.destroyed = true;
             objects.Clear();
