@@ -33,7 +33,7 @@ namespace UnityEngine
         public static void LoadLevel()
         {
             foreach (var mb in Behaviours())
-                if (mb.awoken && !mb.gameObject.destroyed)
+                if (mb.awoken)
                     Call(mb, "OnDestroy");
             foreach (var o in objects)
                 o.destroyed = true;
