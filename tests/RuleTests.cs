@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and error paths the jobs rest on, related cases together.</summary>
+/// <summary>The rules, branches and error paths those features rest on, related cases together.</summary>
 public class RuleTests
 {
     static CanvasManager Canvas { get { return UnityEngine.Object.FindObjectOfType<CanvasManager>(); } }

@@ -4,14 +4,14 @@ using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>One short test for each job of the design, played through the start's scene and commands.</summary>
-public class JobTests
+/// <summary>One short test for each thing a player does, played through the start's scene and commands.</summary>
+public class FeatureTests
 {
     static CanvasManager Canvas { get { return Object.FindObjectOfType<CanvasManager>(); } }
     static Player Runner { get { return Object.FindObjectOfType<Player>(); } }
 
     [Fact]
-    public void Job01_LaunchShowsTheMenuAndKeepsWhatWasSaved()
+    public void LaunchShowsTheMenuAndKeepsWhatWasSaved()
     {
         using (var play = new Play())
         {
@@ -39,7 +39,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_ARunScoresGoodLandingsAndAWrongTapEndsIt()
+    public void ARunScoresGoodLandingsAndAWrongTapEndsIt()
     {
         using (var play = new Play())
         {
@@ -59,7 +59,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_TheTrackSpawnsAheadAndIsRemovedBehind()
+    public void TheTrackSpawnsAheadAndIsRemovedBehind()
     {
         using (var play = new Play())
         {
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_TutorialPageEndsWithDoneAndSettingsTurnItOnAndOff()
+    public void TutorialPageEndsWithDoneAndSettingsTurnItOnAndOff()
     {
         using (var play = new Play())
         {
@@ -98,7 +98,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_PickupsGiveCreditsBoostAndLife()
+    public void PickupsGiveCreditsBoostAndLife()
     {
         using (var play = new Play(p => { PlayerPrefs.SetInt("LifeSlots", 3); }))
         {
@@ -145,7 +145,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_SlowAndFastTilesChangeTheSpeedUntilTheNextNormalTile()
+    public void SlowAndFastTilesChangeTheSpeedUntilTheNextNormalTile()
     {
         using (var play = new Play())
         {
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_HeadStartSpendsOneAndBoosts()
+    public void HeadStartSpendsOneAndBoosts()
     {
         using (var play = new Play())
         {
@@ -196,7 +196,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_ContinueSpendsALifeAndResumesAtTheLastGoodTile()
+    public void ContinueSpendsALifeAndResumesAtTheLastGoodTile()
     {
         using (var play = new Play())
         {
@@ -222,7 +222,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_NoGoesToGameOverAndTheLifePageVideoContinues()
+    public void NoGoesToGameOverAndTheLifePageVideoContinues()
     {
         using (var play = new Play())
         {
@@ -249,7 +249,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_GameOverShowsScoresRewardWheelAndReportsTheScore()
+    public void GameOverShowsScoresRewardWheelAndReportsTheScore()
     {
         using (var play = new Play(p => { PlayerPrefs.SetInt("BESTSCORE", 1); PlayerPrefs.SetInt("GRCredits", 30); PlayerPrefs.SetInt("Lives", 0); }))
         {
@@ -274,7 +274,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_FocusPausesARunAndTheCountdownResumesIt()
+    public void FocusPausesARunAndTheCountdownResumesIt()
     {
         using (var play = new Play())
         {
@@ -294,7 +294,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_RestartRunsAgainAndHomeShowsTheMenu()
+    public void RestartRunsAgainAndHomeShowsTheMenu()
     {
         using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
         {
@@ -321,7 +321,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_DailyRewardOncePerDay()
+    public void DailyRewardOncePerDay()
     {
         using (var play = new Play())
         {
@@ -351,7 +351,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_FollowAndRatePayTenCreditsOnceEach()
+    public void FollowAndRatePayTenCreditsOnceEach()
     {
         using (var play = new Play())
         {
@@ -374,7 +374,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_FreeLivesFillTheSlotsAndTryStartsANewRun()
+    public void FreeLivesFillTheSlotsAndTryStartsANewRun()
     {
         using (var play = new Play(p => PlayerPrefs.SetInt("LifeSlots", 3)))
         {
@@ -394,7 +394,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_WatchAVideoForCreditsOrSeeThatNoneIsReady()
+    public void WatchAVideoForCreditsOrSeeThatNoneIsReady()
     {
         using (var play = new Play())
         {
@@ -418,7 +418,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_PrizeWheelPaysThePrizeUnderThePointer()
+    public void PrizeWheelPaysThePrizeUnderThePointer()
     {
         using (var play = new Play(p => PlayerPrefs.SetInt("GRCredits", 100)))
         {
@@ -451,7 +451,7 @@ public class JobTests
     static float Angle(Vector3 v) { return (float)(System.Math.Atan2(v.y, v.x) * 180 / System.Math.PI); }
 
     [Fact]
-    public void Job13_SettingsToggleMusicAndSoundShowCreditsAndLinks()
+    public void SettingsToggleMusicAndSoundShowCreditsAndLinks()
     {
         using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
         {
@@ -479,7 +479,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_FacebookLoginBonusInviteShareAndFriendsScores()
+    public void FacebookLoginBonusInviteShareAndFriendsScores()
     {
         using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
         {
@@ -528,7 +528,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_StoreTabsAndTheCharacterAndWorldButtons()
+    public void StoreTabsAndTheCharacterAndWorldButtons()
     {
         using (var play = new Play(p => { PlayerPrefs.SetInt("Tutorial", 1); PlayerPrefs.SetInt("CharacterBrowse", 2); PlayerPrefs.SetInt("WorldBrowse", 3); PlayerPrefs.SetInt("World3Bought", 1); PlayerPrefs.SetInt("WorldInUse", 3); }))
         {
@@ -565,7 +565,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_CreditPacksAreListedRefusedAndPaidOnlyByATest()
+    public void CreditPacksAreListedRefusedAndPaidOnlyByATest()
     {
         using (var play = new Play())
         {
@@ -587,7 +587,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_LeaderboardAndOneSignInPerLaunch()
+    public void LeaderboardAndOneSignInPerLaunch()
     {
         using (var play = new Play())
         {
@@ -604,7 +604,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_BannerUnlessAdsAreDisabled()
+    public void BannerUnlessAdsAreDisabled()
     {
         using (var play = new Play())
         {
@@ -626,7 +626,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_AnimationEventsResetCountersCreditsAndMenus()
+    public void AnimationEventsResetCountersCreditsAndMenus()
     {
         using (var play = new Play(p => PlayerPrefs.SetInt("Tutorial", 1)))
         {
