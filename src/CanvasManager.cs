@@ -1910,7 +1910,7 @@ public class CanvasManager : MonoBehaviorHelper{
 
         // Each finished run's points go to the platform leaderboard through Unity's Social API.
         // The id string must match a leaderboard set up for the app.
-        Social.ReportScore((long)point, "YOUR_LEADERBOARD_ID", HighScoreCheck);
+        Social.ReportScore(point, "YOUR_LEADERBOARD_ID", HighScoreCheck);
 
 
         // The best score is saved whether or not it changed. Save flushes all preferences written

@@ -374,7 +374,7 @@ void Start()
         if (spawnCount == 1)
         {
             // Create a cube and I assign the index
-            GameObject cube = (GameObject)Instantiate(cubes[prefabCall]);
+            GameObject cube = Instantiate(cubes[prefabCall]);
 
             // If the prefab spawned is this one, Z position will be 10.06f
             if (prefabCall == 0)
@@ -486,7 +486,7 @@ void Start()
         {
 
             // Create a cube and I assign the index
-            GameObject cube = (GameObject)Instantiate(cubes[prefabCall]);
+            GameObject cube = Instantiate(cubes[prefabCall]);
 
             // All this to change the height
             if (previousPrefab == 0 && prefabCall == 0)
