@@ -230,10 +230,10 @@ namespace UnityEngine
                         continue;
                     foreach (var mb in a.gameObject.components.OfType<MonoBehaviour>().ToList())
                         if (Live(mb) && !b.gameObject.destroyed)
-                            Call(mb, "OnTriggerEnter", (Collider)b);
+                            Call(mb, "OnTriggerEnter", b);
                     foreach (var mb in b.gameObject.components.OfType<MonoBehaviour>().ToList())
                         if (Live(mb) && !a.gameObject.destroyed)
-                            Call(mb, "OnTriggerEnter", (Collider)a);
+                            Call(mb, "OnTriggerEnter", a);
                 }
             }
             touching = now;

@@ -73,7 +73,7 @@ namespace UnityEngine
                             var typed = entry.Value.EnumerateObject().GetEnumerator();
                             typed.MoveNext();
                             JsonProperty v = typed.Current;
-                            data[entry.Name] = v.Name == "int" ? v.Value.GetInt32() : v.Name == "float" ? v.Value.GetSingle() : (object)v.Value.GetString();
+                            data[entry.Name] = v.Name == "int" ? v.Value.GetInt32() : v.Name == "float" ? v.Value.GetSingle() : v.Value.GetString();
                         }
                     }
                 }
