@@ -548,8 +548,7 @@ public class CanvasManager : MonoBehaviorHelper{
         WheelOfFortuneCanvas.gameObject.SetActive(false);
         PopupPanelFreeLife.gameObject.SetActive(false);
 
-        int tips = GetTip();
-        TipsText.text = this.tips[tips];
+        TipsText.text = tips[GetTip()];
 
         int Restart = PlayerPrefs.GetInt("Restart");
 
@@ -933,7 +932,6 @@ public class CanvasManager : MonoBehaviorHelper{
             textStart.text = "Tap to play";
         }
 
-        int tutorial = PlayerPrefs.GetInt("Tutorial");
         friendScore.gameObject.SetActive(false);
     }
 
@@ -1090,10 +1088,7 @@ public class CanvasManager : MonoBehaviorHelper{
                 var entry = (Dictionary<string, object>)player;
                 var user = (Dictionary<string, object>)entry["user"];
 
-                var scr = entry["score"];
-                string strScr = scr.ToString();
-
-                friendScores.Add(strScr);
+                friendScores.Add(entry["score"].ToString());
                 // Each friend's picture keeps the place of its score, with the placeholder until
                 // its request completes.
                 int index = friendImages.Count;
@@ -1641,9 +1636,9 @@ public class CanvasManager : MonoBehaviorHelper{
     {
         PopupDeilly25GR.gameObject.SetActive(true);
         creditsEarnedText.text = string.Empty + 25;
-        int GRCRedits = PlayerPrefs.GetInt("GRCredits");
-        GRCRedits += 25;
-        PlayerPrefs.SetInt("GRCredits", GRCRedits);
+        int credits = PlayerPrefs.GetInt("GRCredits");
+        credits += 25;
+        PlayerPrefs.SetInt("GRCredits", credits);
 
         // Setting Home25Gr here also suppresses the one-time 25 credit bonus in Home.
         PlayerPrefs.SetInt("Home25Gr", 1);
@@ -1992,15 +1987,12 @@ public class CanvasManager : MonoBehaviorHelper{
             {
                 var entry = (Dictionary<string, object>)player;
 
-                var scr = entry["score"];
-                string strScr = scr.ToString();
-
-                int prsScr = int.Parse(strScr);
+                int entryScore = int.Parse(entry["score"].ToString());
 
 
-                Debug.Log("Current Score: " + point + " Current Best On FB: " + prsScr);
+                Debug.Log("Current Score: " + point + " Current Best On FB: " + entryScore);
 
-                if (point > prsScr)
+                if (point > entryScore)
                 {
                     Dictionary<string, string> score = new Dictionary<string, string>();
                     score["score"] = point.ToString();
@@ -2250,9 +2242,9 @@ public class CanvasManager : MonoBehaviorHelper{
             gameStarted = true;
             PopupGr25.gameObject.SetActive(true);
             creditsEarnedText.text = string.Empty + 25;
-            int GRCRedits = PlayerPrefs.GetInt("GRCredits");
-            GRCRedits += 25;
-            PlayerPrefs.SetInt("GRCredits", GRCRedits);
+            int credits = PlayerPrefs.GetInt("GRCredits");
+            credits += 25;
+            PlayerPrefs.SetInt("GRCredits", credits);
 
             PlayerPrefs.SetInt("Home25Gr", 1);
         }
@@ -3078,12 +3070,7 @@ public class CanvasManager : MonoBehaviorHelper{
 
         // The free life fills every slot rather than adding one. For example, 1 life with 3 slots
         // becomes 3.
-        int lives = PlayerPrefs.GetInt("Lives");
-        int slots = PlayerPrefs.GetInt("LifeSlots");
-
-        lives = slots;
-
-        PlayerPrefs.SetInt("Lives", lives);
+        PlayerPrefs.SetInt("Lives", PlayerPrefs.GetInt("LifeSlots"));
 
         PopupPanelFreeLife.gameObject.SetActive(true);
 

@@ -20,10 +20,6 @@ public class CoinCollector : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-
-        // Read but never used here.
-        int tutorial = PlayerPrefs.GetInt("Tutorial");
-
         if (other.gameObject.tag == "Character")
         {
 			CoinTakenAnimation.GetComponent<Image>().enabled = true;

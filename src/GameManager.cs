@@ -92,9 +92,7 @@ public class GameManager : MonoBehaviorHelper
     public int GetPlayerLife()
     {
         // ----------------------------------------------- get life from playerpref
-        int life = PlayerPrefs.GetInt("Lives");
-
-        return life;
+        return PlayerPrefs.GetInt("Lives");
 
     }
 

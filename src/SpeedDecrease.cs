@@ -19,8 +19,7 @@ public class SpeedDecrease : MonoBehaviour {
 
 			// Slows the player by 2, unless that would bring sensitivity to 1 or below, in which
 			// case it speeds up by 2. For example, 3 becomes 5, while 6 becomes 4.
-			float tt= moveForward.sensitivity -2f;
-			if (tt <= 1) {
+			if (moveForward.sensitivity - 2f <= 1) {
 				moveForward.sensitivity += 2f;
 			} else {
 				moveForward.sensitivity -= 2.0f;
