@@ -96,7 +96,7 @@ public class AdsHandler : MonoBehaviour {
 
 
 	/// <summary>
-	/// Uses Unity Ads only. The life-page panel is hidden first, and AdCallbackhandler1 shows it
+	/// Uses Unity Ads only. The life-page panel is hidden first, and LifePageAdCallbackhandler shows it
 	/// again on a skip or failure, as this does when no video is ready.
 	/// </summary>
 	public void ShowAdLifePage()
@@ -122,7 +122,7 @@ public class AdsHandler : MonoBehaviour {
 
 			Debug.Log ("UnityAds");
 			ShowOptions options = new ShowOptions ();
-			options.resultCallback = AdCallbackhandler1;
+			options.resultCallback = LifePageAdCallbackhandler;
 
 			if (Advertisement.IsReady()) {
 				Debug.Log ("Unity Ads Show");
@@ -228,7 +228,7 @@ public class AdsHandler : MonoBehaviour {
 	/// <summary>
 	/// A finished video continues the run; otherwise the life-page choice is offered again.
 	/// </summary>
-	void AdCallbackhandler1 (ShowResult result){
+	void LifePageAdCallbackhandler (ShowResult result){
 
 
 		switch (result) {

@@ -6,7 +6,7 @@ using GooglePlayGames;
 
 /// <summary>
 /// Activates Play Games as the Social platform and signs in at most once per true value of
-/// UseGetterSetter.Ship.
+/// UseGetterSetter.SignInPending.
 /// </summary>
 public class SocialManager : MonoBehaviour {
 	
@@ -24,12 +24,12 @@ public class SocialManager : MonoBehaviour {
 		MenuScreenAudioSource = GameObject.Find("MenuScreensAudioSource").GetComponent<AudioSource>();
 		canvas = GameObject.Find ("Canvas").GetComponent<CanvasManager> ();
 		GooglePlayGames.PlayGamesPlatform.Activate ();
-		Debug.Log ("Ship"+UseGetterSetter.Ship);
-		if (UseGetterSetter.Ship == true) {
+		Debug.Log ("SignInPending"+UseGetterSetter.SignInPending);
+		if (UseGetterSetter.SignInPending == true) {
 			// The flag is cleared before Authenticate is called, so reopening this screen does not
 			// start a second sign-in.
-			UseGetterSetter.Ship = false;
-			Debug.Log ("Ship"+UseGetterSetter.Ship);
+			UseGetterSetter.SignInPending = false;
+			Debug.Log ("SignInPending"+UseGetterSetter.SignInPending);
 			Social.localUser.Authenticate (ProcessAuthentication);
 		}
 

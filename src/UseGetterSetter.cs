@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Static flags that outlive scene reloads. Ship is true at launch, so SocialManager signs in once per launch.
+/// Static flags that outlive scene reloads. SignInPending is true at launch, so SocialManager signs in once per launch.
 /// </summary>
 public class UseGetterSetter : MonoBehaviour
 {
-    public static bool Ship = true;
+    public static bool SignInPending = true;
 }
