@@ -31,8 +31,8 @@ public class AnimatorDisabler : MonoBehaviour {
         GRCreditsTabStore.gameObject.SetActive(true);
 
         // A missing "Tutorial" key reads as 0, so a fresh install also reloads the scene.
-        int mainMenu = PlayerPrefs.GetInt("Tutorial");
-        if (mainMenu == 0)
+        int tutorial = PlayerPrefs.GetInt("Tutorial");
+        if (tutorial == 0)
         {
             Application.LoadLevel(Application.loadedLevel);
         }

@@ -738,7 +738,7 @@ public class CanvasManager : MonoBehaviorHelper{
             // A new player starts with 5 head starts.
             headstartCount = 5;
             HeadStartCountText.text = string.Empty + headstartCount;
-            PlayerPrefs.SetInt("HeadStartCount", 5);
+            PlayerPrefs.SetInt("HeadStartCount", headstartCount);
         }
 
 
@@ -2706,9 +2706,7 @@ public class CanvasManager : MonoBehaviorHelper{
                 CountDown2.gameObject.SetActive(false);
                 CountDown1.gameObject.SetActive(false);
 
-                int gamepaused = 0;
-
-                PlayerPrefs.SetInt("GamePaused", gamepaused);
+                PlayerPrefs.SetInt("GamePaused", 0);
                 TapToRes();
             }
 
