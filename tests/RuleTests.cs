@@ -124,7 +124,7 @@ public class RuleTests
             play.Steer(3);
             play.Fall();
             play.Do("click ButtonContinueYES", "frames 95");
-            UnityEngine.Object.FindObjectOfType<GameManager>().healthInitialize = true;
+            track.healthInitialize = true;
             play.Steer(25);
             Assert.Equal(1, PlayerPrefs.GetInt("Lives"));
             string screen = play.Show();
@@ -153,8 +153,8 @@ public class RuleTests
                     if (Engine.Objects.Any(o => o.transform.parent == cube && o.GetComponent<SpeedIncrease>() != null))
                     {
                         fastTiles.Add(seen + 1);
-                        // The game leaves the first fast tile's target behind the count; put it where 5 to 9
-                        // more would not reach the count.
+                        // Put the next fast tile's target behind the count, where adding 5 to 9 to it alone
+                        // would not reach the count.
                         if (fastTiles.Count == 1)
                             track.fastTileCheck = seen - 10;
                     }
